@@ -32,10 +32,11 @@ namespace Admin.Components.Pages.KhachHang
         private async Task CloseModel()
         {
             // Reset before invoking the callbacks, so the next open in add mode starts from an
-            // empty form.
+            // empty form; OnClose goes first, so the parent's re-renders see the dialog hidden and
+            // do not load khach back.
             currentKhachHang = new KhachHangDTO();
-            await OnLoad.InvokeAsync();
             await OnClose.InvokeAsync();
+            await OnLoad.InvokeAsync();
         }
         private async Task SaveKhachHang()
         {
@@ -130,10 +131,10 @@ namespace Admin.Components.Pages.KhachHang
                         Gmail = currentKhachHang.Gmail,
                     };
                     var result = await apiService.PostAsync<NguoiDung, NguoiDung>("NguoiDung", NguoiDung);
-                    // This reads result.Id before the null check below, so a null result throws
-                    // here and reaches the catch instead of the warning branch.
-                    currentKhachHang.NguoiDungId = result.Id;
-                    var kq = await apiService.PostAsync<API.Models.KhachHang, API.Models.KhachHang>("KhachHang", _mapper.Map<API.Models.KhachHang>(currentKhachHang));
+                    // A refused NguoiDung (null result) posts no KhachHang and reaches the warning
+                    // branch below.
+                    currentKhachHang.NguoiDungId = result?.Id ?? 0;
+                    var kq = result == null ? null : await apiService.PostAsync<API.Models.KhachHang, API.Models.KhachHang>("KhachHang", _mapper.Map<API.Models.KhachHang>(currentKhachHang));
 
                     if (result != null && kq != null)
                     {
@@ -174,11 +175,12 @@ namespace Admin.Components.Pages.KhachHang
         }
         /// <summary>
         /// Runs on every parameter set, so in edit mode the form is reloaded from khach each time
-        /// the parent re-renders; in add mode the current form is left as is.
+        /// the parent re-renders while the dialog is shown; in add mode the current form is left
+        /// as is.
         /// </summary>
         protected override async Task OnParametersSetAsync()
         {
-            if (isEdit)
+            if (isEdit && showModal)
             {
                 // Copies field by field instead of keeping the reference, so form edits stay off
                 // the parent's object.
