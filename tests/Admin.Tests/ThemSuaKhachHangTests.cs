@@ -58,14 +58,17 @@ namespace Admin.Tests
             Assert.Equal("PUT KhachHang {\"id\":3,\"nguoiDungId\":7,\"trangThai\":true,\"ghiChu\":null}", api.YeuCau[2]);
         }
 
-        [Fact]
-        public void Them_TenTrong_CanhBaoVaKhongGuiGi()
+        [Theory]
+        [InlineData("Le", " ", "Chưa nhập thông tin Họ Tên")]
+        [InlineData("Le", "Chi9", "Họ hoặc tên chứa ký tự đặc biệt")]
+        [InlineData("Trần", "Thị Hoa", "Thêm khách hàng thành công.")]
+        public void Them_KiemTraHoTen(string ho, string ten, string thongBao)
         {
             Bam("Thêm khách hàng");
-            Nhap("Le", " ");
+            Nhap(ho, ten);
 
-            trang.WaitForAssertion(() => Assert.Equal(new[] { "Chưa nhập thông tin Họ Tên" }, PopUp));
-            Assert.Equal(new[] { "GET KhachHang" }, api.YeuCau);
+            trang.WaitForAssertion(() => Assert.Equal(new[] { thongBao }, PopUp));
+            Assert.Equal(thongBao.StartsWith("Thêm"), api.YeuCau.Any(y => y.StartsWith("POST")));
         }
 
         [Fact]

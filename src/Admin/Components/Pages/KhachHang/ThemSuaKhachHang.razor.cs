@@ -56,7 +56,7 @@ namespace Admin.Components.Pages.KhachHang
                     return;
                 }
                 // Kiểm tra ký tự đặc biệt
-                if (Regex.IsMatch(currentKhachHang.Ten, @"[\d]|[^a-zA-Z0-9\s]") && Regex.IsMatch(currentKhachHang.Ho, @"[\d]|[^a-zA-Z0-9\s]"))
+                if (Regex.IsMatch(currentKhachHang.Ten, @"[\d]|[^\p{L}0-9\s]") || Regex.IsMatch(currentKhachHang.Ho, @"[\d]|[^\p{L}0-9\s]"))
                 {
                     string thongbao = isEdit ? "Sửa" : "Thêm";
                     await JS.InvokeVoidAsync("Swal.fire", new
@@ -115,7 +115,7 @@ namespace Admin.Components.Pages.KhachHang
                             text = "Khách hàng không tồn tại",
                             confirmButtonText = "OK"
                         });
-                        CloseModel();
+                        await CloseModel();
                         return;
                     }
                 }
@@ -157,7 +157,7 @@ namespace Admin.Components.Pages.KhachHang
                 }
 
                 // Reached on both success and failure, so the dialog closes either way.
-                CloseModel();
+                await CloseModel();
             }
             catch (Exception ex)
             {
