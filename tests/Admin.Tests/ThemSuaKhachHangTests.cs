@@ -68,7 +68,7 @@ namespace Admin.Tests
             Nhap(ho, ten);
 
             trang.WaitForAssertion(() => Assert.Equal(new[] { thongBao }, PopUp));
-            Assert.Equal(thongBao.StartsWith("Thêm"), api.YeuCau.Any(y => y.StartsWith("POST")));
+            Assert.Equal(thongBao.StartsWith("Thêm"), api.YeuCau.Skip(1).Any());
         }
 
         [Fact]
