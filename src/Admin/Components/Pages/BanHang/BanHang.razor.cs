@@ -3,8 +3,6 @@ using API.Models;
 using API.Models.DTO;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
-using System.Dynamic;
-using ComponentBase = Microsoft.AspNetCore.Components.ComponentBase;
 namespace Admin.Components.Pages.BanHang
 {
     public partial class BanHang : ComponentBase

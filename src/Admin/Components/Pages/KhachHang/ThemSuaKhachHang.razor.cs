@@ -3,7 +3,6 @@ using API.Models.DTO;
 using AutoMapper;
 using Microsoft.AspNetCore.Components;
 using Admin.Service.IService;
-using System.Net.Http.Json;
 using Microsoft.JSInterop;
 using System.Text.RegularExpressions; 
 
