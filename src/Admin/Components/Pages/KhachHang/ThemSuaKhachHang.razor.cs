@@ -122,14 +122,14 @@ namespace Admin.Components.Pages.KhachHang
                 {
                     // Add must create the NguoiDung first, because its returned Id becomes the
                     // KhachHang's NguoiDungId.
-                    var NguoiDung = new NguoiDung()
+                    var nguoiDung = new NguoiDung()
                     {
                         Ho = currentKhachHang.Ho,
                         Ten = currentKhachHang.Ten,
                         Sdt = currentKhachHang.Sdt,
                         Gmail = currentKhachHang.Gmail,
                     };
-                    var result = await apiService.PostAsync<NguoiDung, NguoiDung>("NguoiDung", NguoiDung);
+                    var result = await apiService.PostAsync<NguoiDung, NguoiDung>("NguoiDung", nguoiDung);
                     // A refused NguoiDung (null result) posts no KhachHang and reaches the warning
                     // branch below.
                     currentKhachHang.NguoiDungId = result?.Id ?? 0;
