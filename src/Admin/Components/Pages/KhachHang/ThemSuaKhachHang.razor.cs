@@ -28,7 +28,7 @@ namespace Admin.Components.Pages.KhachHang
         /// object until a save.
         /// </summary>
         private KhachHangDTO currentKhachHang = new KhachHangDTO();
-        private async Task CloseModel()
+        private async Task CloseModal()
         {
             // Reset before invoking the callbacks, so the next open in add mode starts from an
             // empty form; OnClose goes first, so the parent's re-renders see the dialog hidden and
@@ -114,7 +114,7 @@ namespace Admin.Components.Pages.KhachHang
                             text = "Khách hàng không tồn tại",
                             confirmButtonText = "OK"
                         });
-                        await CloseModel();
+                        await CloseModal();
                         return;
                     }
                 }
@@ -156,7 +156,7 @@ namespace Admin.Components.Pages.KhachHang
                 }
 
                 // Reached on both success and failure, so the dialog closes either way.
-                await CloseModel();
+                await CloseModal();
             }
             catch (Exception ex)
             {
@@ -169,7 +169,7 @@ namespace Admin.Components.Pages.KhachHang
                 });
                 // Any exception, including a failed API call or mapping, closes the dialog after
                 // the generic error pop-up.
-                CloseModel();
+                CloseModal();
             }
         }
         /// <summary>
