@@ -5,12 +5,12 @@ using System.Threading.Tasks;
 
 namespace Admin.Components.Pages.BanHang
 {
+    /// <summary>
+    /// Modal list of a customer's delivery addresses; it renders only when Visible is true and
+    /// Addresses is not null.
+    /// </summary>
     public partial class AddressSelect : ComponentBase
     {
-        /// <summary>
-        /// Modal list of a customer's delivery addresses; it renders only when Visible is true and
-        /// Addresses is not null.
-        /// </summary>
         [Parameter]
         public bool Visible { get; set; }
         [Parameter]

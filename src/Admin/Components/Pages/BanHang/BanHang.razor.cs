@@ -5,12 +5,12 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 namespace Admin.Components.Pages.BanHang
 {
+    /// <summary>
+    /// Start page: the customers from the API, the add/edit dialog and the delivery-address
+    /// picker.
+    /// </summary>
     public partial class BanHang : ComponentBase
     {
-        /// <summary>
-        /// Start page: the customers from the API, the add/edit dialog and the delivery-address
-        /// picker.
-        /// </summary>
         [Inject] private IApiService apiService { get; set; }
         private List<KhachHangDTO> khachHangs = new List<KhachHangDTO>();
         private KhachHangDTO khach = new KhachHangDTO();

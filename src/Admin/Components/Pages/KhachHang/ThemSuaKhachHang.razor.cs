@@ -8,12 +8,12 @@ using System.Text.RegularExpressions;
 
 namespace Admin.Components.Pages.KhachHang
 {
+    /// <summary>
+    /// Dialog for adding or editing one customer: the form edits a private copy, and saving
+    /// writes a NguoiDung record and a KhachHang record through the API.
+    /// </summary>
     public partial class ThemSuaKhachHang : ComponentBase
     {
-        /// <summary>
-        /// Dialog for adding or editing one customer: the form edits a private copy, and saving
-        /// writes a NguoiDung record and a KhachHang record through the API.
-        /// </summary>
         [Inject] private IMapper _mapper { get; set; }
         [Inject] private IApiService apiService { get; set; }
         [Inject] private IJSRuntime JS { get; set; }
